@@ -86,7 +86,8 @@ public class engine {
 				string[] pair = held.Split('=');
 				Input.held[pair[0]] = pair.Length > 1 ? float.Parse(pair[1], CultureInfo.InvariantCulture) : 1;
 			}
-			for (int count = 0; count < frames; count++) Frame();
+			Input.down.UnionWith(Input.held.Keys);
+			for (int count = 0; count < frames; count++) { Frame(); Input.down.Clear(); }
 			Input.held.Clear();
 		}
 		else if (target != null && words[0] == "click") {

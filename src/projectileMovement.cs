@@ -13,7 +13,7 @@ public class projectileMovement : MonoBehaviour {
 	private float rotation;
 	private int relativeSpeed;
 	private int rotationDifference;
-	private int floatRotation;
+	private float floatRotation;
 	private float playerRotation;
 	private int overallSpeed;
 	private Random rand;
@@ -52,8 +52,8 @@ public class projectileMovement : MonoBehaviour {
 
 		
 
-		// With integer division, this is 1 for any difference below 180 and 0 at exactly 180.
-		floatRotation =1 - Mathf.Abs(rotationDifference/180);
+		// This is 1 for the same heading, falling to 0 at 180 degrees apart.
+		floatRotation =1 - Mathf.Abs(rotationDifference/180f);
 
 		
 

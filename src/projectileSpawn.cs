@@ -19,22 +19,24 @@ public class projectileSpawn : MonoBehaviour {
 
 		if (Input.GetButton("Fire"))
 		{
+			bool splitDue = false;
 			// A shot fires only once the stored time has passed, and the next one is allowed
 			// energyFireRate seconds later.
 			if (itemStorage.energyEquip == 1 && energyTime < Time.time)
 			{
 				energyTime = Time.time + energyFireRate;
 
-				// SplitSpawn fires every equipped kind, so with both timers ready in one frame it
-				// runs twice.
-				if (Split == 0) energySpawn (); else SplitSpawn ();
+				// SplitSpawn fires every equipped kind, so it runs once even with both timers ready.
+				if (Split == 0) energySpawn (); else splitDue = true;
 			}
 
 			if (itemStorage.missileEquip == 1 && missileTime < Time.time)
 			{
 				missileTime = Time.time + missileFireRate;
-				if (Split == 0) missileSpawn (); else SplitSpawn ();
+				if (Split == 0) missileSpawn (); else splitDue = true;
 			}
+
+			if (splitDue) SplitSpawn ();
 
 		}
 	}

@@ -4,7 +4,7 @@ using UnityEngine;
 public class restartLevel : MonoBehaviour {
 
 	public virtual void  Update (){
-		// This reloads the scene by name on every frame the button is held.
-		if (Input.GetButton("Restart")) Application.LoadLevel("mainLevel");
+		// This reloads the scene by name once, on the frame the button is pressed.
+		if (Input.GetButtonDown("Restart")) Application.LoadLevel("mainLevel");
 	}
 }

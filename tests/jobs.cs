@@ -52,8 +52,11 @@ public class jobs {
 		projectileSpawn.Split = split;
 		projectileSpawn.Spread = 5;
 		engine.Command("click singleBlastObject");
+		engine.Command("click smallMissileObject");
 		engine.Command("frames 1 Fire");
 		Assert.Equal(headings, GameObject.scene.Where(o => o.name == "singleBlast").Select(heading).OrderBy(h => h));
+		// Both timers are due in this frame, and still one volley of each kind goes.
+		Assert.Equal(headings, GameObject.scene.Where(o => o.name == "smallMissile").Select(heading).OrderBy(h => h));
 	}
 
 	[Fact]

@@ -151,6 +151,9 @@ namespace UnityEngine {
 		public static Dictionary<string, float> held = new Dictionary<string, float>();
 		public static float GetAxis (string axisName) => held.TryGetValue(axisName, out float value) ? value : 0;
 		public static bool GetButton (string buttonName) => held.ContainsKey(buttonName);
+		// What the start pressed in this frame.
+		public static HashSet<string> down = new HashSet<string>();
+		public static bool GetButtonDown (string buttonName) => down.Contains(buttonName);
 	}
 
 	public static class Application {
