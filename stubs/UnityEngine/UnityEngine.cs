@@ -133,7 +133,6 @@ namespace UnityEngine {
 
 	public static class Mathf {
 		public static float Abs (float f) => Math.Abs(f);
-		public static int Abs (int value) => Math.Abs(value);
 	}
 
 	public class Random {
