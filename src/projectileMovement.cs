@@ -69,12 +69,12 @@ public class projectileMovement : MonoBehaviour {
 
 	
 
-	public virtual void  OnTriggerEnter2D ( Collider2D temp ){
+	public virtual void  OnTriggerEnter2D ( Collider2D other ){
 
 		int tempcount = 50;
 		int tempcount2 = 10;
 
-		if (temp.gameObject.tag == "Destructible"){
+		if (other.gameObject.tag == "Destructible"){
 		
 			// This counts 50 down to 0, so it spawns 51 dust pieces; the next loop spawns 11
 			// particles.

@@ -17,38 +17,38 @@ public class weaponEquip : MonoBehaviour {
 	public int equipped;
 
 	public virtual void  Start (){
-		int temp = 0;
+		int marked = 0;
 
 		// Only the first storage slot at this object's exact position is marked occupied.
 		for (int count =0; count < storage.Length;count++)
-				if (this.transform.position == storage[count].transform.position && temp==0)
+				if (this.transform.position == storage[count].transform.position && marked==0)
 				{
 						itemStorage.itemArray[count] = 1;
-						temp = 1;
+						marked = 1;
 				}
 
 
 	}
 
 	public virtual void  OnMouseDown (){
-		int i = 0;
-		int temp = 0;
+		int kindEquipped = 0;
+		int found = 0;
 		int count = 0;
 		// The tag decides which equip flag is checked; an item with neither tag reads as
 		// unequipped.
-		if (this.gameObject.tag == "Energy") i =  itemStorage.energyEquip;
-		if (this.gameObject.tag == "Missile") i =  itemStorage.missileEquip;
+		if (this.gameObject.tag == "Energy") kindEquipped =  itemStorage.energyEquip;
+		if (this.gameObject.tag == "Missile") kindEquipped =  itemStorage.missileEquip;
 
 
 		//if the weapon isnt equipped, equip it
-		if (i == 0) { 
-			while (count < itemStorage.itemArray.Length && temp == 0 )
+		if (kindEquipped == 0) { 
+			while (count < itemStorage.itemArray.Length && found == 0 )
 			{
 				// The item's inventory slot is found by exact position match and freed.
 				if (this.transform.position == storage[count].transform.position){
 					setWeapon ();
 					itemStorage.itemArray[count] = 0;
-					temp = 1;
+					found = 1;
 				}
 				count++;
 			}
@@ -59,7 +59,7 @@ public class weaponEquip : MonoBehaviour {
 
 		}
 		//else, if the weapon is already equipped,unequip it and place back in inventory
-		else if (i == 1 && equipped ==1){	
+		else if (kindEquipped == 1 && equipped ==1){	
 
 			// The index from openSlot is used directly to place the item back.
 			count =  bottomGUI.GetComponent<itemStorage>() .openSlot();
