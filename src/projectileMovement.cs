@@ -22,7 +22,7 @@ public class projectileMovement : MonoBehaviour {
 
 	public virtual void  Start (){
 
-		// This stores the quaternion's z component, not an angle in degrees; line 45 scales it by
+		// This stores the quaternion's z component, not an angle in degrees; Update scales it by
 		// 180 to compare headings.
 		rotation = this.transform.rotation.z;
 
@@ -46,7 +46,7 @@ public class projectileMovement : MonoBehaviour {
 			rotationDifference = (int)Mathf.Abs(rotation * 180f - playerRotation * 180f);
 			
 			// This folds the difference into 0..180, e.g. 300 becomes 60.
-			if (!(rotationDifference <= 180f) ) rotationDifference = (int)(360f - rotationDifference);
+			if (!(rotationDifference <= 180f) ) rotationDifference = 360 - rotationDifference;
 		
 		}
 
