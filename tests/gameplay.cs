@@ -3,10 +3,10 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Each job of the game through the start: its scene "mainLevel", its frames and its commands. The tests share the
+// The game through the start: its scene "mainLevel", its frames and its commands. The tests share the
 // engine's statics, so they run one at a time (one class), each from a freshly built scene.
-public class jobs {
-	public jobs (){
+public class gameplay {
+	public gameplay (){
 		Time.time = 0;
 		itemStorage.energyEquip = itemStorage.missileEquip = 0;
 		itemStorage.itemArray = new int[8];
